@@ -21,8 +21,38 @@ public class Session {
 	}
 
 	// a returning player: the tutorial done, the first game played
-	public static Session Returning(string more = "") {
-		return new Session(null, "gameEx_05 1, tutorial 2, firstGame 2, ratedGame 1, gameScore 0, ratedGameTime 0" + more);
+	public static Session Returning(string saved = "gameScore 0, ratedGameTime 0") {
+		return new Session(null, "gameEx_05 1, tutorial 2, firstGame 2, ratedGame 1, " + saved);
+	}
+
+	public int Saved(string key) => int.Parse(File.ReadAllLines(prefs).First(l => l.StartsWith(key + " ")).Split(' ')[1]);
+	public int Lives() => new[] { "p1", "p2", "p3", "p4", "p5" }.Count(Shows);
+
+	public void Play() {
+		Tap(532, 374);
+		Assert.True(WaitFor("music: musicGame"));
+	}
+
+	// taps on the right half to hold the hero under the cow until it catches; the sound of the catch
+	public string Catch() {
+		int from = log.Count;
+		float last = X("Hero(Clone)");
+		for (int n = 0; n < 3000; n++) {
+			var caught = log.Skip(from).FirstOrDefault(l => l == "sound: to_shovel" || l == "sound: overload");
+			if (caught != null) return caught;
+			float x = X("Hero(Clone)");
+			if (x + 4 * (x - last) < 1.27f) Tap(1000, 360);
+			else Wait(1);
+			last = x;
+		}
+		return null;
+	}
+
+	// with no input the drops are missed until the game is over; then the table, and play again
+	public void PlayAgain() {
+		Assert.True(WaitFor("sound: gameover") && WaitFor("music: musicNature", 200));
+		Tap(532, 101);
+		Wait(1);
 	}
 
 	public void Wait(int frames) => Player.Run("wait " + frames);
@@ -30,6 +60,8 @@ public class Session {
 	public List<string> Look() => Player.Look().ToList();
 	public bool Shows(string name) => Look().Any(l => l.StartsWith("sprite " + name + " "));
 	public float X(string name) => GameObject.Find(name).transform.position.x;
+	// the sprite that the named object draws, on screen or off
+	public string Drawn(string name) => GameObject.Find(name)?.GetComponent<SpriteRenderer>() is { enabled: true } r ? r.sprite?.name : null;
 
 	// runs frames until the line is printed; false when it is not printed within the frames
 	public bool WaitFor(string line, int frames = 3000) {

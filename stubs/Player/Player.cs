@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -17,10 +18,15 @@ public static class Player {
 		}
 	}
 
+	static Dictionary<FieldInfo, object> loaded;
+
 	// a fresh start, as a new process of the game: statics as loaded, the assets registered, scene Preloader
 	public static void Start() {
-		foreach (var t in typeof(Game).Assembly.GetTypes().Concat(typeof(World).Assembly.GetTypes()))
-			if (!t.Name.Contains('<')) t.TypeInitializer?.Invoke(null, null);
+		loaded ??= typeof(Game).Assembly.GetTypes().Concat(typeof(World).Assembly.GetTypes()).Where(t => !t.Name.Contains('<'))
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		foreach (var f in loaded)
+			f.Key.SetValue(null, f.Value == null || f.Value is string || f.Value is Delegate || f.Key.FieldType.IsValueType ? f.Value : Activator.CreateInstance(f.Value.GetType()));
 		Assets();
 		World.scenes["Preloader"] = () => {
 			Camera();

@@ -94,7 +94,7 @@ namespace UnityEngine {
 	}
 
 	public static class PlayerPrefs {
-		static string path = Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt";
+		static string path => Environment.GetEnvironmentVariable("PLAYERPREFS") ?? "playerprefs.txt";
 		static Dictionary<string, int> values;
 
 		static Dictionary<string, int> all => values ??= File.Exists(path)

@@ -99,9 +99,7 @@ public class GameTests {
 	[Fact]
 	public void AThrowScoresWhenTheMateIsNearAndCostsALifeWhenNot() {
 		var s = Session.Returning();
-		s.Play();
-		Assert.Equal("sound: to_shovel", s.Catch());
-		Assert.True(s.WaitFor("sound: matego"));
+		s.CatchAndWaitForTheMate();
 		s.Tap(300, 360);
 		Assert.Equal("sound: throw", s.log.Last());
 		Assert.True(s.WaitFor("sound: yeah", 30));
@@ -109,9 +107,7 @@ public class GameTests {
 		Assert.Equal("MatePoop3", s.Drawn("MatePoop3"));
 		Assert.Equal("typeText1", s.Drawn("TextM(Clone)"));
 		var far = Session.Returning();
-		far.Play();
-		Assert.Equal("sound: to_shovel", far.Catch());
-		Assert.True(far.WaitFor("sound: matego"));
+		far.CatchAndWaitForTheMate();
 		far.Wait(80);
 		int lives = far.Lives();
 		far.Tap(300, 360);
@@ -125,9 +121,7 @@ public class GameTests {
 	[Fact]
 	public void GameOverShowsTheTableAndKeepsANewBest() {
 		var s = Session.Returning();
-		s.Play();
-		Assert.Equal("sound: to_shovel", s.Catch());
-		Assert.True(s.WaitFor("sound: matego"));
+		s.CatchAndWaitForTheMate();
 		s.Tap(300, 360);
 		Assert.True(s.WaitFor("sound: gameover"));
 		Assert.Equal("stop: Music", s.log[s.log.IndexOf("sound: gameover") - 1]);

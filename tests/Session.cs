@@ -48,6 +48,12 @@ public class Session {
 		return null;
 	}
 
+	public void CatchAndWaitForTheMate() {
+		Play();
+		Assert.Equal("sound: to_shovel", Catch());
+		Assert.True(WaitFor("sound: matego"));
+	}
+
 	// with no input the drops are missed until the game is over; then the table, and play again
 	public void PlayAgain() {
 		Assert.True(WaitFor("sound: gameover") && WaitFor("music: musicNature", 200));

@@ -11,7 +11,7 @@ namespace UnityEngine {
 		public static Action<string> output = Console.WriteLine;
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static List<GameObject> objects = new List<GameObject>();
-		public static float time;
+		internal static float time;
 		internal static string pendingScene;
 		static List<(float due, Action act)> timers = new List<(float, Action)>();
 		static bool pressNext;

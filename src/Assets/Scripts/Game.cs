@@ -21,11 +21,9 @@ public class Game : DataGame {
 
 		_cam=Camera.main;
 
-		var scoreTempText2=GameObject.Find("scoreText").GetComponent<RectTransform>();
-		scoreTempText2.position=new Vector2(Main.rCornerX-3.07f,4.95f);
+		GameObject.Find("scoreText").GetComponent<RectTransform>().position=new Vector2(Main.rCornerX-3.07f,4.95f);
 		
-		var scoreTempText3=GameObject.Find("grammTx").GetComponent<RectTransform>();
-		scoreTempText3.position=new Vector2(Main.rCornerX-3.07f,4.45f);
+		GameObject.Find("grammTx").GetComponent<RectTransform>().position=new Vector2(Main.rCornerX-3.07f,4.45f);
 		score=GameObject.Find("scoreText").GetComponent<UnityEngine.UI.Text>();
 		score.text=string.Empty;
 		

@@ -10,9 +10,9 @@ public class Cow : MonoBehaviour {
 		skinTail1 = gameObject.transform.Find ("cowTail").gameObject;
 		skinTail2 = gameObject.transform.Find ("cowTailRun").gameObject;
 		skinTail3 = gameObject.transform.Find ("cowTailUp").gameObject;
-		tail = gameObject.transform.Find ("cowTail").gameObject.GetComponent<Animator>() as Animator;
-		tail2 = gameObject.transform.Find ("cowTailRun").gameObject.GetComponent<Animator>() as Animator;
-		tail3 = gameObject.transform.Find ("cowTailUp").gameObject.GetComponent<Animator>() as Animator;
+		tail = gameObject.transform.Find ("cowTail").gameObject.GetComponent<Animator>();
+		tail2 = gameObject.transform.Find ("cowTailRun").gameObject.GetComponent<Animator>();
+		tail3 = gameObject.transform.Find ("cowTailUp").gameObject.GetComponent<Animator>();
 		setTail (2); 
 	}
 	public void setSpeed(float n){

@@ -209,7 +209,7 @@ public class Game : DataGame {
 
 				addScore();
 				
-				mate.addPope();
+				mate.addPoop();
 				
 				addText(1,mate.skin.transform.position.x+0.5f,mate.skin.transform.position.y);
 				

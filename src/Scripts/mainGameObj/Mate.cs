@@ -31,7 +31,7 @@ public class Mate : MonoBehaviour {
 	public void go(float n){
 		skin.transform.position = new Vector2 (n-dist, skin.transform.position.y);
 	}
-	public void addPope(){
+	public void addPoop(){
 		skinPoop.GetComponent<SpriteRenderer> ().enabled = false;
 		skinPoop2.GetComponent<SpriteRenderer> ().enabled = false;
 		skinPoop3.GetComponent<SpriteRenderer> ().enabled = false;

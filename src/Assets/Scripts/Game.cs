@@ -9,7 +9,7 @@ public class Game : DataGame {
 		_table=ns.GetComponent<ButtonTable>();
 		_table.init();
 
-		if (save ("firstGame") != 2) {
+		if (saved ("firstGame") != 2) {
 			timeStart=30;
 
 			keep("firstGame",2);
@@ -502,11 +502,11 @@ public class Game : DataGame {
 			}
 		}
 
-		if (!pauseForADS && save ("ratedGame") != 2) {
+		if (!pauseForADS && saved ("ratedGame") != 2) {
 			if (!PlayerPrefs.HasKey("ratedGameTime")){
 				PlayerPrefs.SetInt("ratedGameTime",0);
 			} else {
-				iRnd1=save ("ratedGameTime")+1;
+				iRnd1=saved ("ratedGameTime")+1;
 			}
 
 			if (iRnd1>2) {
@@ -641,7 +641,7 @@ public class Game : DataGame {
 				cow.skin.transform.position=new Vector2(4,-1.9f);
 				
 				//туториал
-				if ( save("tutorial") == 1 ) {
+				if ( saved("tutorial") == 1 ) {
 					Main.firstAds = 0;
 
 					tutorialMode=true;
@@ -678,7 +678,7 @@ public class Game : DataGame {
 			}
 		} else if (defeatStatus==2) {
 			if ((defeatTime+=1)>30) {
-				if ( save("gameScore") < scoreGame ) {
+				if ( saved("gameScore") < scoreGame ) {
 					keep ("gameScore",scoreGame );
 					
 					rndBool=true;
@@ -689,7 +689,7 @@ public class Game : DataGame {
 				}
 				
 				GameObject.Find("scoreTable").GetComponent<UnityEngine.UI.Text>().text=scoreGame.ToString();
-				GameObject.Find("bestScore").GetComponent<UnityEngine.UI.Text>().text=save("gameScore").ToString();
+				GameObject.Find("bestScore").GetComponent<UnityEngine.UI.Text>().text=saved("gameScore").ToString();
 				
 				_table.setMode(true);
 				_table.newrecord.SetActive(rndBool);

@@ -185,7 +185,7 @@ public class DataF : MonoBehaviour {
 	}
 	
 	//получаем сохраненную переменную
-	protected int save(string n){
+	protected int saved(string n){
 		return PlayerPrefs.GetInt(n);
 	}
 	

@@ -29,7 +29,7 @@ public static class Main{
 	public static void AddMany<T>(this List<T> list, params T[] elements) {
 		list.AddRange (elements);
 	}
-	public static void AddMany2<T>(this List<T> list, List<T> elements) {
+	public static void AddMany<T>(this List<T> list, List<T> elements) {
 		list.AddRange (elements);
 	}
 }

@@ -32,12 +32,12 @@ public class DataGame : DataF
 	public GameObject tutorialObj;
 
 	protected const float SPEED_MIN = 0.05f;
-	protected float speed = 0.05f;
+	protected float speed = SPEED_MIN;
 	protected float speed1;
 	protected float speed2;
 	protected float speed3;
 
-	protected float speedHero = 0.05f;
+	protected float speedHero = SPEED_MIN;
 	protected float speedD;
 	protected int reduceSpeedTime;
 
